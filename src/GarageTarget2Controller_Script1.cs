@@ -1,0 +1,15 @@
+using UnityEngine;
+
+ [System.Serializable()]
+ public class GarageTarget2Controller_Script1 : MonoBehaviour {
+ 
+ public static bool setTriggerOFF = false;
+	
+///////// ON COLLISION() /////////
+	public virtual void OnCollisionEnter(Collision other) {
+		
+		setTriggerOFF = true;
+		
+	}
+
+}
