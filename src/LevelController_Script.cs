@@ -107,9 +107,8 @@ using UnityEngine;
 ///////// ON LEVEL WAS LOADED() /////////
  	public virtual void OnLevelWasLoaded () {
  		
- 		// Any stored key, even the 0 written on a first run, hides the lock icon, so the icon only
- 		// shows until this key is first created.
- 		if(PlayerPrefs.HasKey("Level2Unlocked"))
+ 		// A lock icon shows while its level's key is not 1; a missing key is written as 0.
+ 		if(PlayerPrefs.GetInt("Level2Unlocked") == 1)
 		{
 			Debug.Log("hasKey");
 			locked2.SetActive(false);
@@ -120,7 +119,7 @@ using UnityEngine;
 		    locked2.SetActive(true);
 		}
 		
-		if(PlayerPrefs.HasKey("Level3Unlocked"))
+		if(PlayerPrefs.GetInt("Level3Unlocked") == 1)
 		{
 			locked3.SetActive(false);
 		}
@@ -130,7 +129,7 @@ using UnityEngine;
 			locked3.SetActive(true);
 		}
 		
-		if(PlayerPrefs.HasKey("Level4Unlocked"))
+		if(PlayerPrefs.GetInt("Level4Unlocked") == 1)
 		{
 			locked4.SetActive(false);
 		}

@@ -178,6 +178,17 @@ public class JobTests
 	}
 
 	[Fact]
+	public void LockIconsShowUntilTheLevelIsUnlocked()
+	{
+		Start("levelScene");
+		Player.Boot("levelScene");
+		Assert.Equal(new[] { "locked2", "locked3", "locked4" }, Shown("locked"));
+		PlayerPrefs.SetInt("Level3Unlocked", 1);
+		Player.Boot("levelScene");
+		Assert.Equal(new[] { "locked2", "locked4" }, Shown("locked"));
+	}
+
+	[Fact]
 	public void LoadingLoadsTheSavedLevel()
 	{
 		Start("loadingScene", "LevelNumer", 4);
