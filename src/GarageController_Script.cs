@@ -37,6 +37,7 @@ using UnityEngine;
 	 }
 	 startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
 	 isNotDisableFunction = false;
+	 GarageTarget2Controller_Script1.setTriggerOFF = false;
 	 	 
  	}
 

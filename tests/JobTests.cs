@@ -145,6 +145,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void GarageBackWithCar6ChosenRunsWithoutError()
+	{
+		Start("carGarageScene");
+		for (int car = 1; car < 6; car++)
+			Do("hit target1", "click 921 321", "hit target2");
+		Do("hit target1", "click 800 643", "BackB", "screen 1024 768");
+		Assert.DoesNotContain(Host.log, l => l.StartsWith("error"));
+		Assert.Equal(new[] { "car6" }, Shown("car"));
+		Assert.False(Drawn("button 920,320"));
+	}
+
+	[Fact]
 	public void LevelCarouselWrapsAndHintsLockedLevels()
 	{
 		Start("levelScene");
