@@ -31,7 +31,7 @@ public class JobTests
 	static GameObject Find(string name) => Host.objects.Single(o => o.name == name);
 	static string[] Shown(string prefix) => Host.objects.Where(o => o.activeSelf && o.name.StartsWith(prefix) && o.name.Length == prefix.Length + 1).Select(o => o.name).ToArray();
 	static bool Drawn(string start) => Host.drawn.Any(d => d.StartsWith(start));
-	static T Script<T>() => (T)(object)UnityEngine.Object.FindObjectOfType(typeof(T));
+	static T Script<T>() where T : MonoBehaviour => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 
 	[Fact]
 	public void MainMenuRaceAndOptionsPlayTheClickThenLoad()

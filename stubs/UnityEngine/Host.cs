@@ -21,7 +21,8 @@ namespace UnityEngine
 		internal static string pending;
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
-		static List<MonoBehaviour> Scripts() => objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+		internal static IEnumerable<Component> Components() => objects.Where(o => o.activeSelf).SelectMany(o => o.components);
+		static List<MonoBehaviour> Scripts() => Components().OfType<MonoBehaviour>().ToList();
 
 		/// <summary>One frame: Start where it is due, Update, OnGUI, then the scene load asked for. True when a scene was loaded.</summary>
 		public static bool Frame()

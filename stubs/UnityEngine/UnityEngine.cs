@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return Host.objects.Where(o => o.activeSelf).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+			return Host.Components().FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
