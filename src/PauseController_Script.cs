@@ -92,6 +92,7 @@ using UnityEngine;
   	// Restarting goes through the loading scene, which reloads the race from the saved LevelNumer.
   	Application.LoadLevel("loadingScene");
   	restarted = false;
+  	paused = false;
   	SoundController_Script.EVolume = StartUpSoundController_Script.buttonSound.volume;
 	SoundController_Script.LVolume = 0;
   }
@@ -132,6 +133,7 @@ using UnityEngine;
 				PlayerCar_Script.disableControls = false;
 				Application.LoadLevel("loadingScene");
 				restarted = false;
+				paused = false;
 				SoundController_Script.EVolume = StartUpSoundController_Script.buttonSound.volume;
 				SoundController_Script.LVolume = 0;
 			}

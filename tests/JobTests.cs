@@ -225,9 +225,11 @@ public class JobTests
 		Assert.Equal(Click, Host.log.Last());
 		Assert.Equal((1, false, 0.5f, 0), (Time.timeScale, PlayerCar_Script.disableControls, SoundController_Script.EVolume, SoundController_Script.LVolume));
 		Assert.Equal((false, true), (Find("pauseScreen").activeSelf, Find("gameScreen").activeSelf));
+		Do("PauseB");
 		Host.log.Clear();
 		Do("RestartClicked");
 		Assert.Equal(new[] { Click, "loaded scene loadingScene", "loaded scene gamePlayScene 2" }, Host.log);
+		Assert.Equal(1, Time.timeScale);
 		Time.timeScale = 0;
 		Do("HomeClicked");
 		Assert.Equal(("mainMenuScene", 1f), (Application.loadedLevelName, Time.timeScale));
@@ -256,6 +258,7 @@ public class JobTests
 		Script<PauseController_Script>().restarted = true;
 		Do("screen 1024 768");
 		Assert.Equal(new[] { "loaded scene loadingScene", "loaded scene gamePlayScene 3" }, Host.log.TakeLast(2));
+		Assert.Equal(1, Time.timeScale);
 		Do("PauseB");
 		Script<PauseController_Script>().called_mainMenu = true;
 		Do("screen 1024 768");

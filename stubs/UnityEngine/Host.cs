@@ -24,18 +24,21 @@ namespace UnityEngine
 		internal static IEnumerable<Component> Components() => objects.Where(o => o.activeSelf).SelectMany(o => o.components);
 		static List<MonoBehaviour> Scripts() => Components().OfType<MonoBehaviour>().ToList();
 
-		/// <summary>One frame: Start where it is due, Update, OnGUI, then the scene load asked for. True when a scene was loaded.</summary>
+		/// <summary>One frame: Start where it is due, Update, OnGUI for the tap's event and again to repaint, as Unity calls it once per event, then the scene load asked for. True when a scene was loaded.</summary>
 		public static bool Frame()
 		{
-			drawn.Clear();
 			foreach (MonoBehaviour script in Scripts())
 				if (started.Add(script))
 					Call(script, "Start");
-			foreach (string message in new[] { "Update", "OnGUI" })
+			foreach (string message in new[] { "Update", "OnGUI", "OnGUI" })
+			{
+				drawn.Clear();
 				foreach (MonoBehaviour script in Scripts())
 					if (script.gameObject.activeSelf && started.Contains(script))
 						Call(script, message);
-			click = null;
+				if (message == "OnGUI")
+					click = null;
+			}
 			keys.Clear();
 			if (pending == null)
 				return false;
