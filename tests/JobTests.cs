@@ -16,7 +16,6 @@ public class JobTests
 			PlayerPrefs.SetInt(key, value);
 		(Screen.width, Screen.height, Time.timeScale, Host.quit) = (1024, 768, 1, false);
 		GarageCar_Script.freezeCar = false;
-		GarageTarget2Controller_Script1.setTriggerOFF = false;
 		MainMenuController_Script.isFromGamePlay = false;
 		Player.Boot(scene);
 		Host.log.Clear();
