@@ -9,8 +9,7 @@ using UnityEngine;
 		
 		// A missing key reads 0, and any value outside 1..4 leaves loadLevel null for the load
 		// call.
-		int levelNumber = PlayerPrefs.GetInt("LevelNumer");
-		switch(levelNumber)
+		switch(PlayerPrefs.GetInt("LevelNumer"))
 		{
 			case 1:
 			loadLevel = "gamePlayScene 1";
