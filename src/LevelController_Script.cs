@@ -173,19 +173,19 @@ using UnityEngine;
 		{
 			// The three popups share one rect; the flags are cleared together, so only one is
 			// normally drawn.
-			GUI.DrawTexture(new Rect(0, 180, 1024, 384), popUpBGTexture);
+			GUI.DrawTexture(new Rect(0, 180, originalWidth, 384), popUpBGTexture);
 		    GUI.Label(new Rect(350, 340, 300, 500), "To Unlock:\n Cross Finish Line "+"atleast"+" 3rd"+" in Level"+" 1",labelStyle);
 		}
 		
 		if(displayPopUp2)
 		{
-			GUI.DrawTexture(new Rect(0, 180, 1024, 384), popUpBGTexture);
+			GUI.DrawTexture(new Rect(0, 180, originalWidth, 384), popUpBGTexture);
 		    GUI.Label(new Rect(350, 340, 300, 500), "To Unlock:\n Cross Finish Line "+"atleast"+" 2nd"+" in Level"+" 2",labelStyle);
 		}
 		
 		if(displayPopUp3)
 		{
-			GUI.DrawTexture(new Rect(0, 180, 1024, 384), popUpBGTexture);
+			GUI.DrawTexture(new Rect(0, 180, originalWidth, 384), popUpBGTexture);
 			GUI.Label(new Rect(350, 340, 300, 500), "To Unlock:\n Cross Finish Line "+"1st"+" in Level"+" 3",labelStyle);
 		}
 		
