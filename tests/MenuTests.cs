@@ -4,8 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, through the example's scenes and typed commands, then the rules they rest on.
-public class JobTests
+// One test for each thing the menus do, through the example's scenes and typed commands, then the rules they rest on.
+public class MenuTests
 {
 	const string Click = "sound: buttonClick plays";
 
